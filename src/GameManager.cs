@@ -18,7 +18,7 @@ public class GameManager : MonoBehaviour
 	
 	public enum Screens
 	{
-		Null,
+		None,
 		Loading,
 		MainMenu,
 		Options,

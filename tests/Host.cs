@@ -46,6 +46,75 @@ public static class Run
 		return end < 0 ? output.Substring(start) : output.Substring(start, end - start);
 	}
 
+	// Checks or sets the game between two commands
+	public static Action Do(Action action)
+	{
+		return action;
+	}
+
+	// Plays as a player would until done: answers right (or wrong), goes on from the feedback, steers
+	// round the potholes ahead
+	public static Func<string> Until(Func<bool> done)
+	{
+		return () =>
+		{
+			if (UnityEngine.Scene.ended || done())
+			{
+				return null;
+			}
+			Assert.NotEqual(GameManager.Screens.Lose, GameManager.Instance.CurrentScreen);
+			if (GameManager.Instance.CurrentScreen == GameManager.Screens.Question)
+			{
+				QuizItem q = QuestionManager.Instance.PresentedQuestion;
+				return "click " + q.Answers[q.Correct];
+			}
+			if (GameManager.Instance.CurrentScreen == GameManager.Screens.Feedback)
+			{
+				return "click Question";
+			}
+			UnityEngine.Vector3 car = Player.Instance.transform.position;
+			foreach (UnityEngine.GameObject pothole in GameManager.Instance.PotholeList)
+			{
+				UnityEngine.Vector3 p = pothole.transform.position;
+				if (p.y > car.y - 0.5f && p.y < car.y + 4 && Math.Abs(p.x - car.x) < 1.3f)
+				{
+					bool left = p.x > car.x ? car.x > -2.4f : car.x > 2.4f;
+					return left ? "left 0.1" : "right 0.1";
+				}
+			}
+			return "wait 0.08";
+		};
+	}
+
+	// A command worked out when its turn comes
+	public static Func<string> Once(Func<string> command)
+	{
+		bool done = false;
+		return () =>
+		{
+			if (done)
+			{
+				return null;
+			}
+			done = true;
+			return command();
+		};
+	}
+
+	// Lets the game run until done, a frame at a time
+	public static Func<string> WaitFor(Func<bool> done)
+	{
+		return () =>
+		{
+			if (UnityEngine.Scene.ended || done())
+			{
+				return null;
+			}
+			Assert.NotEqual(GameManager.Screens.Lose, GameManager.Instance.CurrentScreen);
+			return "wait 0.02";
+		};
+	}
+
 	// A new prefs file, so a run starts as a new player's first
 	public static void NewPlayer()
 	{
@@ -65,7 +134,18 @@ public static class Run
 		{
 			while (items.Count > 0)
 			{
-				object item = items.Dequeue();
+				object item = items.Peek();
+				if (item is Func<string> player)
+				{
+					string command = player();
+					if (command != null)
+					{
+						return command;
+					}
+					items.Dequeue();
+					continue;
+				}
+				items.Dequeue();
 				if (item is Action check)
 				{
 					check();

@@ -59,8 +59,8 @@ namespace UnityEngine
 		// What the last frame drew: a line each, and the buttons with their screen rects.
 		internal static List<string> drawn = new List<string>();
 		internal static List<(Rect rect, GUIContent content)> buttons = new List<(Rect, GUIContent)>();
-		// Buttons under the mouse as it was pressed: only these can be clicked.
-		static List<Rect> pressedOn = new List<Rect>();
+		// The first button under the mouse as it was pressed: only it takes the click.
+		static Rect? pressedOn;
 
 		internal static void BeginFrame()
 		{
@@ -68,7 +68,7 @@ namespace UnityEngine
 			buttons.Clear();
 			if (Input.pressed)
 			{
-				pressedOn.Clear();
+				pressedOn = null;
 			}
 		}
 
@@ -109,11 +109,16 @@ namespace UnityEngine
 			Rect r = matrix.Apply(position);
 			drawn.Add("button " + Quote(content.text) + " tip " + Quote(content.tooltip) + " image " + Name(content.image) + " " + r);
 			buttons.Add((r, content));
-			if (Input.pressed && r.Contains(Mouse()))
+			if (Input.pressed && pressedOn == null && r.Contains(Mouse()))
 			{
-				pressedOn.Add(r);
+				pressedOn = r;
 			}
-			return Input.released && pressedOn.Contains(r) && r.Contains(Mouse());
+			if (Input.released && pressedOn.Equals(r) && r.Contains(Mouse()))
+			{
+				pressedOn = null;
+				return true;
+			}
+			return false;
 		}
 
 		public static void DrawTexture(Rect position, Texture image)

@@ -227,9 +227,9 @@ public class Player : MonoBehaviour
 		ResetProps();
 		StartCoroutine(Instance.ResetShip());
 		Level = 1;
-		// Fires LevelUpdateEvent, building that level's quiz, only when the level was not already
-		// 1.
-		GameManager.Instance.CurrentLevel = 1;
+		// CurrentLevel is zero-based: fires LevelUpdateEvent, building level 1's quiz, only when the
+		// level was not already 0.
+		GameManager.Instance.CurrentLevel = 0;
 		PlayerState = PlayerStates.StartLevel;
 	}
 	

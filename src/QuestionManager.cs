@@ -68,8 +68,8 @@ public class QuestionManager : MonoBehaviour
 		// valid.
 		QuizTopic = Quizzes[level].Topic;
 		ClickCont = Quizzes[level].ClickCont;
-		// Dictionary.Add throws if this level was already built since the last ResetQuiz.
-		ScoreDictionary.Add(level, 0);
+		// Set rather than added, so a level built before since the last ResetQuiz starts again at 0.
+		ScoreDictionary[level] = 0;
 		WorkingQuestionCount = Quizzes[level].Questions.Count;
 		QuizDictionary = new Dictionary<int, QuizItem>();
 		List<QuizItem> tempQuizItemList = new List<QuizItem>();

@@ -82,6 +82,12 @@ public static class Run
 					return left ? "left 0.1" : "right 0.1";
 				}
 			}
+			// and goes for the question sign ahead
+			UnityEngine.Vector3 sign = UnityEngine.GameObject.FindWithTag("Question").transform.position;
+			if (sign.y > car.y && sign.y < car.y + 6 && Math.Abs(sign.x - car.x) > 0.4f)
+			{
+				return sign.x < car.x ? "left 0.1" : "right 0.1";
+			}
 			return "wait 0.08";
 		};
 	}

@@ -46,12 +46,11 @@ public class RoadTests
 	public void RoadScrollsAndWraps()
 	{
 		float[] before = null;
-		Run.Game("click PlayButton", "wait 3", Run.Do(() => before = BackManager.Instance.BackgroundObjects.Select(b => b.transform.position.y).ToArray()), "wait 1", Run.Do(() =>
+		Run.Game("click PlayButton", "wait 3", Run.Do(() => before = BackManager.Instance.BackgroundObjects.Select(b => b.transform.position.y).ToArray()), "wait 2.5", Run.Do(() =>
 		{
 			float[] after = BackManager.Instance.BackgroundObjects.Select(b => b.transform.position.y).ToArray();
-			// Four units down at level 1's speed; a piece that passed -10 went back up 30
-			Assert.Equal(before.Select(y => y - 4 <= -10 ? y - 4 + 30 : y - 4), after, new Near());
-			Assert.Contains(after, y => y > before.Max());
+			// Ten units down at level 1's speed; the piece that passed -10 went back up 30
+			Assert.Equal(before.Select(y => y - 10 <= -10 ? y + 20 : y - 10), after, new Near());
 		}));
 	}
 
@@ -164,7 +163,8 @@ public class RoadTests
 			Run.Once(() => "click " + QuestionManager.Instance.PresentedQuestion.Answers[(QuestionManager.Instance.PresentedQuestion.Correct + 1) % 3]),
 			Run.Do(() => Assert.Equal(0, Player.Health)), "click NoBut", "wait 0.5", Run.Do(() => Assert.Equal(lives - 1, Player.Lives)));
 		string question = Run.After(output, "wait 0.1");
-		Assert.Contains("label \"" + QuestionManager.Instance.Quizzes[1].Topic + "\"", question);
+		// Level 1 asks Level_1.xml's questions
+		Assert.Contains("label \"Road Safety\"", question);
 		Assert.Contains("label \"" + asked.Question + "\"", question);
 		for (int i = 0; i < 3; i++)
 		{
@@ -181,19 +181,32 @@ public class RoadTests
 	[Fact]
 	public void FinishingLinesBankTheScoreAndLeadThroughTheLevelsToWin()
 	{
+		int total = 0;
 		string output = Run.Game("click PlayButton", Run.Until(() => Player.Level == 2), Run.Do(() =>
 		{
 			Assert.Equal(new[] { GameManager.Instance.MasterScore }, GameManager.Instance.ScoreList);
 			Assert.Equal(0, Player.Score);
-		}), Run.Until(() => Player.Level == 3), Run.Until(() => On(GameManager.Screens.Win) || On(GameManager.Screens.Lose)), Run.Do(() =>
+			Assert.Equal(BackManager.Instance.Level2Speed, BackManager.Instance.ScrollSpeed);
+		}), Run.Until(() => Player.Level == 3), Run.Do(() => Assert.Equal(BackManager.Instance.Level3Speed, BackManager.Instance.ScrollSpeed)), Run.Until(() => On(GameManager.Screens.Win) || On(GameManager.Screens.Lose)), Run.Do(() =>
 		{
-			Assert.Equal(GameManager.Instance.MasterScore, GameManager.Instance.ScoreList.Sum());
+			total = GameManager.Instance.ScoreList.Sum();
+			Assert.Equal(GameManager.Instance.MasterScore, total);
 			Assert.Equal(3, GameManager.Instance.ScoreList.Count);
 		}), "wait 0.1", "click Try Again?", Run.Do(() =>
 		{
 			Assert.Equal(0, GameManager.Instance.MasterScore);
 			Assert.Equal(1, Player.Multiplier);
+		}), "click PlayButton", Run.Until(() => GameManager.Instance.CurrentScreen == GameManager.Screens.Question), "wait 0.02", Run.Do(() =>
+		{
+			Assert.Equal(1, Player.Level);
+			Assert.Equal(BackManager.Instance.Level1Speed, BackManager.Instance.ScrollSpeed);
 		}));
+		// Each level asks its own quiz, and a new game starts again on level 1's
+		string[] levels = output.Split("GameManager_LevelUpdateEvent: ");
+		Assert.Contains("label \"Geography\"", levels[2]);
+		Assert.DoesNotContain("label \"Road Safety\"", levels[2]);
+		Assert.Contains("label \"Science\"", levels[3]);
+		Assert.Contains("label \"Road Safety\"", Run.After(output, "wait 0.02"));
 		int finish = output.IndexOf("===== Finish");
 		Assert.InRange(output.IndexOf("label \"Level Up!\"", finish), finish, output.IndexOf("label \"Get Ready!\"", finish));
 		// Each level's textures, with a transition on reaching levels 2 and 3
@@ -203,7 +216,7 @@ public class RoadTests
 		Assert.True(output.IndexOf(") Level3Transition") < output.IndexOf(") Level3Road"));
 		string win = Run.After(output, "wait 0.1");
 		Assert.Contains("label \"Well Done!\"", win);
-		Assert.Contains("label \"You Scored: " + GameManager.Instance.ScoreList.Sum() / 1000 + "\"", win);
+		Assert.Contains("label \"You Scored: " + total / 1000 + "\"", win);
 		Assert.Contains("Screen set to: MainMenu", Run.After(output, "click Try Again?"));
 	}
 

@@ -75,6 +75,13 @@ public class RoadTests
 	public void PotholesHurtKeepClearOfTheLinesAndOfQuestionSigns()
 	{
 		GameObject pothole = null;
+		Func<bool> under = () =>
+		{
+			// The car waits under the nearest pothole ahead
+			pothole = GameManager.Instance.PotholeList.Where(p => p.transform.position.y > -1).OrderBy(p => p.transform.position.y).First();
+			Player.Instance.transform.position = new Vector3(pothole.transform.position.x, Player.Instance.transform.position.y, 0);
+			return Player.Health < 100;
+		};
 		string output = Run.Game("click PlayButton", Run.WaitFor(() =>
 		{
 			// No pothole comes within 10 of either line
@@ -88,13 +95,7 @@ public class RoadTests
 		{
 			Player.Multiplier = 3;
 			Player.Health = 100;
-		}), Run.WaitFor(() =>
-		{
-			// The car waits under the nearest pothole ahead
-			pothole = GameManager.Instance.PotholeList.Where(p => p.transform.position.y > -1).OrderBy(p => p.transform.position.y).First();
-			Player.Instance.transform.position = new Vector3(pothole.transform.position.x, Player.Instance.transform.position.y, 0);
-			return Player.Health < 100;
-		}), Run.Do(() =>
+		}), Run.WaitFor(under), Run.Do(() =>
 		{
 			Assert.Equal(70, Player.Health);
 			Assert.Equal(2, Player.Multiplier);
@@ -103,6 +104,36 @@ public class RoadTests
 		}), "wait 0.04", Run.Do(() => Assert.True(pothole.transform.position.y > 15)));
 		Assert.Contains("audio: Thud plays", output);
 		Assert.Contains("Resetting Position", Run.After(output, "wait 0.04"));
+	}
+
+	[Fact]
+	public void PotholesSpareAnInvincibleCarAndLeaveTheMultiplierAtOne()
+	{
+		GameObject pothole = null;
+		Func<GameObject> ahead = () => GameManager.Instance.PotholeList.Where(p => p.transform.position.y > -0.5f).OrderBy(p => p.transform.position.y).First();
+		Run.Game("click PlayButton", Run.WaitFor(Playing), Run.Do(() => Player.Instance.PlayerState = Player.PlayerStates.Invincible), Run.WaitFor(() =>
+		{
+			// The car stays under one pothole until it has gone through
+			if (pothole == null || pothole.transform.position.y > 15)
+			{
+				pothole = ahead();
+			}
+			Player.Instance.transform.position = new Vector3(pothole.transform.position.x, Player.Instance.transform.position.y, 0);
+			return pothole.transform.position.y < -2;
+		}), Run.Do(() =>
+		{
+			Assert.Equal(100, Player.Health);
+			Player.Instance.PlayerState = Player.PlayerStates.Playing;
+			Player.Multiplier = 1;
+		}), Run.WaitFor(() =>
+		{
+			Player.Instance.transform.position = new Vector3(ahead().transform.position.x, Player.Instance.transform.position.y, 0);
+			return Player.Health < 100;
+		}), Run.Do(() =>
+		{
+			Assert.Equal(70, Player.Health);
+			Assert.Equal(1, Player.Multiplier);
+		}));
 	}
 
 	[Fact]

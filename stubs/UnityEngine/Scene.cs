@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Scene
 	{
-		public const float FrameTime = 0.02f;
+		internal const float FrameTime = 0.02f;
 
 		// Every object made since the last run ended, prefabs included.
 		public static List<GameObject> Objects = new List<GameObject>();
@@ -33,7 +33,7 @@ namespace UnityEngine
 		}
 
 		// Runs Awake on every component in creation order.
-		public static void Load()
+		internal static void Load()
 		{
 			time = 0;
 			frame = 0;
@@ -56,7 +56,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static IEnumerable<GameObject> Live()
+		internal static IEnumerable<GameObject> Live()
 		{
 			return Objects.Where(go => !go.isPrefab);
 		}
@@ -77,7 +77,7 @@ namespace UnityEngine
 			Send(c, "Awake");
 		}
 
-		public static void Frame()
+		internal static void Frame()
 		{
 			inFrame = true;
 			frame++;

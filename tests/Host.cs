@@ -84,7 +84,7 @@ public static class Run
 			}
 			// and goes for the question sign ahead
 			UnityEngine.Vector3 sign = UnityEngine.GameObject.FindWithTag("Question").transform.position;
-			if (sign.y > car.y && sign.y < car.y + 6 && Math.Abs(sign.x - car.x) > 0.4f)
+			if (sign.y > car.y && sign.y < car.y + 12 && Math.Abs(sign.x - car.x) > 0.4f)
 			{
 				return sign.x < car.x ? "left 0.1" : "right 0.1";
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,27 @@ public class RoadTests
 	static bool Playing()
 	{
 		return Player.Instance.PlayerState == Player.PlayerStates.Playing && Player.InPlay;
+	}
+
+	// Leaves one pothole on the road: the question sign and the other potholes go far up it
+	static void ClearTheRoad()
+	{
+		GameObject.FindWithTag("Question").transform.position = new Vector3(0, 1000, 0);
+		foreach (GameObject p in GameManager.Instance.PotholeList.Skip(1))
+		{
+			p.transform.position = new Vector3(0, 1000, 0);
+		}
+	}
+
+	// The car waits under the pothole left on the road
+	static GameObject Follow()
+	{
+		GameObject pothole = GameManager.Instance.PotholeList[0];
+		if (pothole.transform.position.y > -0.5f)
+		{
+			Player.Instance.transform.position = new Vector3(pothole.transform.position.x, Player.Instance.transform.position.y, 0);
+		}
+		return pothole;
 	}
 
 	static bool On(GameManager.Screens screen)
@@ -75,13 +97,6 @@ public class RoadTests
 	public void PotholesHurtKeepClearOfTheLinesAndOfQuestionSigns()
 	{
 		GameObject pothole = null;
-		Func<bool> under = () =>
-		{
-			// The car waits under the nearest pothole ahead
-			pothole = GameManager.Instance.PotholeList.Where(p => p.transform.position.y > -1).OrderBy(p => p.transform.position.y).First();
-			Player.Instance.transform.position = new Vector3(pothole.transform.position.x, Player.Instance.transform.position.y, 0);
-			return Player.Health < 100;
-		};
 		string output = Run.Game("click PlayButton", Run.WaitFor(() =>
 		{
 			// No pothole comes within 10 of either line
@@ -93,14 +108,19 @@ public class RoadTests
 			return Playing();
 		}), Run.Do(() =>
 		{
+			ClearTheRoad();
 			Player.Multiplier = 3;
 			Player.Health = 100;
-		}), Run.WaitFor(under), Run.Do(() =>
+		}), Run.WaitFor(() =>
+		{
+			Follow();
+			return Player.Health < 100;
+		}), Run.Do(() =>
 		{
 			Assert.Equal(70, Player.Health);
 			Assert.Equal(2, Player.Multiplier);
-			GameObject sign = GameObject.FindWithTag("Question");
-			pothole.transform.position = sign.transform.position;
+			pothole = Follow();
+			pothole.transform.position = GameObject.FindWithTag("Question").transform.position;
 		}), "wait 0.04", Run.Do(() => Assert.True(pothole.transform.position.y > 15)));
 		Assert.Contains("audio: Thud plays", output);
 		Assert.Contains("Resetting Position", Run.After(output, "wait 0.04"));
@@ -109,17 +129,17 @@ public class RoadTests
 	[Fact]
 	public void PotholesSpareAnInvincibleCarAndLeaveTheMultiplierAtOne()
 	{
-		GameObject pothole = null;
-		Func<GameObject> ahead = () => GameManager.Instance.PotholeList.Where(p => p.transform.position.y > -0.5f).OrderBy(p => p.transform.position.y).First();
-		Run.Game("click PlayButton", Run.WaitFor(Playing), Run.Do(() => Player.Instance.PlayerState = Player.PlayerStates.Invincible), Run.WaitFor(() =>
+		bool ahead = false;
+		Run.Game("click PlayButton", Run.WaitFor(Playing), Run.Do(() =>
 		{
-			// The car stays under one pothole until it has gone through
-			if (pothole == null || pothole.transform.position.y > 15)
-			{
-				pothole = ahead();
-			}
-			Player.Instance.transform.position = new Vector3(pothole.transform.position.x, Player.Instance.transform.position.y, 0);
-			return pothole.transform.position.y < -2;
+			ClearTheRoad();
+			Player.Instance.PlayerState = Player.PlayerStates.Invincible;
+		}), Run.WaitFor(() =>
+		{
+			// The car stays under the pothole until it has gone through
+			float y = Follow().transform.position.y;
+			ahead |= y > 0;
+			return ahead && y < -2;
 		}), Run.Do(() =>
 		{
 			Assert.Equal(100, Player.Health);
@@ -127,7 +147,7 @@ public class RoadTests
 			Player.Multiplier = 1;
 		}), Run.WaitFor(() =>
 		{
-			Player.Instance.transform.position = new Vector3(ahead().transform.position.x, Player.Instance.transform.position.y, 0);
+			Follow();
 			return Player.Health < 100;
 		}), Run.Do(() =>
 		{
@@ -178,7 +198,7 @@ public class RoadTests
 	{
 		QuizItem asked = null;
 		int lives = 0;
-		string output = Run.Game("click PlayButton", Run.WaitFor(() => On(GameManager.Screens.Question)), Run.Do(() =>
+		string output = Run.Game("click PlayButton", Run.Until(() => On(GameManager.Screens.Question)), Run.Do(() =>
 		{
 			asked = QuestionManager.Instance.PresentedQuestion;
 			Player.Health = 90;
@@ -190,7 +210,7 @@ public class RoadTests
 			Assert.Equal(3, Player.Lives);
 			Assert.Equal(100, Player.Health);
 			Assert.Equal(2, Player.Multiplier);
-		}), "click Question", Run.WaitFor(() => On(GameManager.Screens.Question)), Run.Do(() => lives = Player.Lives),
+		}), "click Question", Run.Until(() => On(GameManager.Screens.Question)), Run.Do(() => lives = Player.Lives),
 			Run.Once(() => "click " + QuestionManager.Instance.PresentedQuestion.Answers[(QuestionManager.Instance.PresentedQuestion.Correct + 1) % 3]),
 			Run.Do(() => Assert.Equal(0, Player.Health)), "click NoBut", "wait 0.5", Run.Do(() => Assert.Equal(lives - 1, Player.Lives)));
 		string question = Run.After(output, "wait 0.1");

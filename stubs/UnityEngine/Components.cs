@@ -187,6 +187,12 @@ namespace UnityEngine
 			return new Ray(new Vector3(c.x + (position.x - Screen.width / 2f) * unit, c.y + (position.y - Screen.height / 2f) * unit, c.z), new Vector3(0, 0, 1));
 		}
 
+		// The scene's camera, if it has one
+		internal static Camera Find()
+		{
+			return Scene.Live().Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+		}
+
 		internal bool InView(Vector3 p)
 		{
 			Vector3 c = transform.position;
@@ -248,8 +254,7 @@ namespace UnityEngine
 
 		internal static Ray Pick(Vector3 screenPoint)
 		{
-			Camera camera = Scene.Live().Select(go => go.GetComponent<Camera>()).First(c => c != null);
-			return camera.ScreenPointToRay(screenPoint);
+			return Camera.Find().ScreenPointToRay(screenPoint);
 		}
 
 		// The nearest collider under the ray whose object's layer is in the mask.

@@ -127,7 +127,7 @@ namespace UnityEngine
 			{
 				Console.WriteLine(d);
 			}
-			Camera camera = Scene.Live().Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+			Camera camera = Camera.Find();
 			var shown = Scene.Live()
 				.Select(go => go.GetComponent<Renderer>())
 				.Where(r => r != null && r.enabled && camera != null && camera.InView(r.transform.position))

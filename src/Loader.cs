@@ -328,8 +328,9 @@ public class Loader : MonoBehaviour
 	private static void Save<T>(T o, string path)
 	{
 		XmlSerializer serialiser = new XmlSerializer(typeof(T));
-		// FileMode.Create overwrites any existing file at that path.
-		using(FileStream file = new FileStream(path, FileMode.Create))
+		// Overwrites any existing file at that path, in UTF-8 with the byte-order mark first, as the
+		// data files begin and LoadClassFromText expects.
+		using(StreamWriter file = new StreamWriter(path, false, System.Text.Encoding.UTF8))
 		{
 			serialiser.Serialize(file, o);
 		}

@@ -64,8 +64,9 @@ public class InputManager : MonoBehaviour
 	{
 		#region mouse input code
         // Runs on any frame with button 0 held, pressed or released; frames without the button
-        // leave the lists unchanged.
-        if(Input.GetMouseButton(0) || Input.GetMouseButtonDown(0) || Input.GetMouseButtonUp(0))
+        // leave the lists unchanged, and so do frames with touches, whose simulated mouse the touch
+        // block below already casts.
+        if(Input.touchCount == 0 && (Input.GetMouseButton(0) || Input.GetMouseButtonDown(0) || Input.GetMouseButtonUp(0)))
 		{
 			// Snapshot of last frame's hits, taken before the list is cleared.
 			touchListArchive = new GameObject[touchListCurrent.Count];
@@ -115,8 +116,7 @@ public class InputManager : MonoBehaviour
 			}
 		}
 		#endregion
-        // Touch raycasts run only on iPhone and Android; the mouse block above still runs there
-        // too.
+        // Touch raycasts run only on iPhone and Android.
         if ((Application.platform == RuntimePlatform.IPhonePlayer) || (Application.platform == RuntimePlatform.Android))
 		{
 			#region touch input code

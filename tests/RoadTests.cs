@@ -57,10 +57,13 @@ public class RoadTests
 	[Fact]
 	public void HoldingARoadEdgeSteersAndLightsItsArrow()
 	{
-		string output = Run.Game("click PlayButton", "wait 3", "hold 1100 400 0.3", Run.Do(() => Assert.True(Player.Instance.transform.position.x > 0.3f)));
+		float held = 0;
+		string output = Run.Game("click PlayButton", "wait 3", "hold 1100 400 0.3", Run.Do(() => held = Player.Instance.transform.position.x));
+		Assert.True(held > 0.3f);
 		Assert.Contains("RightArrow (7.0, 3.0) turnleftON", Run.After(output, "hold 1100 400 0.3"));
 
-		output = Run.GameOn(new[] { "--platform", "Android" }, "click PlayButton", "wait 3", "touch 180 400 0.3", Run.Do(() => Assert.True(Player.Instance.transform.position.x < -0.3f)));
+		// A finger, which the phone also turns into the mouse, steers once, no further than the mouse
+		output = Run.GameOn(new[] { "--platform", "Android" }, "click PlayButton", "wait 3", "touch 180 400 0.3", Run.Do(() => Assert.InRange(Player.Instance.transform.position.x, -held, -0.3f)));
 		Assert.Contains("LeftArrow (-7.0, 3.0) turnrightON", Run.After(output, "touch 180 400 0.3"));
 	}
 

@@ -107,14 +107,19 @@ namespace UnityEngine
 			Frame();
 		}
 
+		// A finger also works the mouse, as the engine simulates the mouse with touches.
 		static void Touch(float x, float y, float seconds)
 		{
 			Vector2 at = new Vector2(x, Screen.height - y);
 			Input.touches = new[] { new UnityEngine.Touch { position = at, phase = TouchPhase.Began } };
+			Input.mousePosition = at;
+			Input.held = Input.pressed = true;
 			Frame();
 			Input.touches[0].phase = TouchPhase.Stationary;
 			Run(seconds);
 			Input.touches[0].phase = TouchPhase.Ended;
+			Input.held = false;
+			Input.released = true;
 			Frame();
 			Input.touches = new UnityEngine.Touch[0];
 			Frame();

@@ -240,6 +240,8 @@ public class Loader : MonoBehaviour
 	{
 		// invalidate any loaded data
 		DataLoaded = false;
+		// Stops the loads still in flight from an earlier language, so they add nothing to this batch.
+		StopAllCoroutines();
 		// Resets the counter so the event fires once, after every file in this batch has arrived.
 		dataLoaded = 0;
 		

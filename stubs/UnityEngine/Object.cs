@@ -262,6 +262,11 @@ namespace UnityEngine
 			Scene.Resume(new Scene.Routine { owner = this, body = routine });
 		}
 
+		public void StopAllCoroutines()
+		{
+			Scene.routines.RemoveAll(r => r.owner == this);
+		}
+
 		public static void print(object message)
 		{
 			Console.WriteLine(message);

@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static int missingLevel;
 		internal static int frame;
 		internal static double time;
-		static List<Routine> routines = new List<Routine>();
+		internal static List<Routine> routines = new List<Routine>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal class Routine

@@ -98,6 +98,7 @@ public class GameManager : MonoBehaviour
 	public bool ShowGetReady;
 	
 	private int blinkCount;
+	private int levelUpBlinkCount;
 	
 	public List<int> ScoreList;
 	
@@ -161,21 +162,19 @@ public class GameManager : MonoBehaviour
 	//Flicker the Level Up text on the screen
 	private IEnumerator LevelUpDisplay()
 	{
-		// blinkCount is shared with GetReadyDisplay and is reset only when a loop ends, so two
-		// displays running together share one count.
-		while(blinkCount < numberOfTimesToBlink)
+		// Counted apart from GetReadyDisplay's blinks, so a Get Ready started meanwhile by a new
+		// game cuts neither display short nor lengthens it.
+		while(levelUpBlinkCount < numberOfTimesToBlink)
 		{
 			ShowLevelUp = !ShowLevelUp;
 			if(ShowLevelUp)
 			{
-				blinkCount++;
+				levelUpBlinkCount++;
 			}
 			yield return new WaitForSeconds(blinkRate);
 		}
-		blinkCount = 0;
+		levelUpBlinkCount = 0;
 		ShowLevelUp = false;
-		// Get Ready follows Level Up only after blinkCount is back at zero, so it gets a full set
-		// of blinks.
 		DisplayGetReady();
 	}
 	

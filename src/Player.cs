@@ -146,23 +146,23 @@ public class Player : MonoBehaviour
 	
 	public void HealthCheck()
 	{
-		// Exact values 75, 50 and 25 match no band, so the texture stays as it was.
+		// Each band takes its upper bound, so 75, 50 and 25 show the next damage texture.
 		if(Health > 75 && damage != 0)
 		{
 			damage = 0;
 			Model.GetComponentInChildren<Renderer>().materials[0].SetTexture("_MainTex", CarDamage[damage]);
 		}
-		if(Health > 50 && Health < 75 && damage != 1)
+		if(Health > 50 && Health <= 75 && damage != 1)
 		{
 			damage = 1;
 			Model.GetComponentInChildren<Renderer>().materials[0].SetTexture("_MainTex", CarDamage[damage]);
 		}
-		if(Health > 25 && Health < 50 && damage != 2)
+		if(Health > 25 && Health <= 50 && damage != 2)
 		{
 			damage = 2;
 			Model.GetComponentInChildren<Renderer>().materials[0].SetTexture("_MainTex", CarDamage[damage]);
 		}
-		if(Health > 0 && Health < 25 && damage != 3)
+		if(Health > 0 && Health <= 25 && damage != 3)
 		{
 			damage = 3;
 			Model.GetComponentInChildren<Renderer>().materials[0].SetTexture("_MainTex", CarDamage[damage]);
@@ -289,8 +289,8 @@ public class Player : MonoBehaviour
 			Health = 100;
 			BackManager.Instance.ScrollSpeed = BackManager.Instance.Level1Speed;
 			PlayerState = PlayerStates.Invincible;
-			// When FirstRun is set the car skips the invincibility blinks and goes straight to
-			// Playing.
+			// When FirstRun is set the car skips the invincibility blinks once, goes straight to
+			// Playing and clears the flag.
 			if(!GameManager.Instance.FirstRun)
 			{
 				while(blinkCount < numberOfTimesToBlink)
@@ -304,7 +304,7 @@ public class Player : MonoBehaviour
 				}
 			}
 			else{
-				GameManager.Instance.FirstRun = true;
+				GameManager.Instance.FirstRun = false;
 			}
 			blinkCount = 0;
 			PlayerState = PlayerStates.Playing;

@@ -151,7 +151,7 @@ public class Screen_GamePlay: GenericScreen
 
 		//Draws the User leveled up text.
 		//Screen shows amount of levels are a set number of times and once player has passed all levels it stops appearing
-		if(GameManager.Instance.ShowLevelUp && Player.Level < GameManager.Instance.LivesCount)
+		if(GameManager.Instance.ShowLevelUp && Player.Level < GameManager.Instance.LevelCount)
 		{
 			Vector2 nameSize = LevelUpTextStyle.CalcSize(new GUIContent(data.LevelUp));
 			GUI.Label(new Rect((Loader.DesignWidth-nameSize.x)/2, 200, nameSize.x, nameSize.y), data.LevelUp, LevelUpTextStyle);

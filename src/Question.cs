@@ -24,6 +24,9 @@ public class Question : MonoBehaviour
 
     void Start()
     {
+        // Update keeps the lane and depth the sign was placed at until SetRandomPosition runs.
+        x = transform.position.x;
+        z = transform.position.z;
      StartCoroutine(FlashQuestion());
     }
 
@@ -55,8 +58,8 @@ public class Question : MonoBehaviour
 		// still used for depth below.
 		float z = transform.position.y - distance; 
 
-        // x comes from the fields, which stay 0 until SetRandomPosition has run once, so the
-        // object snaps to x 0 on its first frame.
+        // x comes from the fields, set from the placed position at Start and then by
+        // SetRandomPosition.
         transform.position = new Vector3(x, z, this.z);
 
         // Respawns only while the level has more than 20 units of distance left, so no new

@@ -50,12 +50,12 @@ public class PotHole : MonoBehaviour
 	}
 		
 	
-	public void SetRandomPosition()
+	public void SetRandomPosition(float lowest = 20.0f)
 	{
 		// random new position
 		x = Random.Range(BoundsMin, BoundsMax);
-		// Spawns between 20 and 40 units up, above the visible road.
-		y = Random.Range(20.0f, 40.0f);
+		// Spawns between 20 and 40 units up at first, above the visible road.
+		y = Random.Range(lowest, lowest + 20.0f);
 		z = 0.0f;
 		
 		transform.position = new Vector3(x,y,z);
@@ -63,14 +63,14 @@ public class PotHole : MonoBehaviour
 		// ensure the position does not encroach within starting or finishing line
 		if(Vector3.Distance(transform.position, Player.Instance.StartingLine.transform.position) < 10)
 		{
-			// Picks again by recursion until the spot is at least 10 units from both lines; if the
-			// lines cover the whole spawn band it never ends.
-			SetRandomPosition();
+			// Picks again by recursion, a unit further up each time, until the spot is at least 10
+			// units from both lines, which it reaches even when the lines cover the whole first band.
+			SetRandomPosition(lowest + 1.0f);
 		}
 		
 		if(Vector3.Distance(transform.position, Player.Instance.FinishingLine.transform.position) < 10)
 		{
-			SetRandomPosition();
+			SetRandomPosition(lowest + 1.0f);
 		}
 	}
 	

@@ -17,10 +17,11 @@ public class RoadTests
 		return Player.Instance.PlayerState == Player.PlayerStates.Playing && Player.InPlay;
 	}
 
-	// Leaves one pothole on the road: the question sign and the other potholes go far up it
+	// Leaves one pothole on the road: the question sign and the other potholes go far up it, apart,
+	// as a sign that touches a pothole sends it back down
 	static void ClearTheRoad()
 	{
-		GameObject.FindWithTag("Question").transform.position = new Vector3(0, 1000, 0);
+		GameObject.FindWithTag("Question").transform.position = new Vector3(0, 2000, 0);
 		foreach (GameObject p in GameManager.Instance.PotholeList.Skip(1))
 		{
 			p.transform.position = new Vector3(0, 1000, 0);
@@ -236,7 +237,21 @@ public class RoadTests
 	public void FinishingLinesBankTheScoreAndLeadThroughTheLevelsToWin()
 	{
 		int total = 0;
-		string output = Run.Game("click PlayButton", Run.Until(() => Player.Level == 2), Run.Do(() =>
+		GameObject pothole = null;
+		string output = Run.Game("click PlayButton",
+			// A life lost as the starting line comes starts the level late, so the next starting line
+			// waits close behind the finishing line; a pothole that scrolled off still goes clear of both
+			Run.WaitFor(() => Player.Instance.StartingLine.transform.position.y < 4), Run.Do(() => Player.Health = 0),
+			Run.Until(() => Player.Instance.FinishingLine.transform.position.y < 26 && On(GameManager.Screens.GamePlay)), Run.Do(() =>
+			{
+				pothole = GameManager.Instance.PotholeList[0];
+				pothole.transform.position = new Vector3(0, -6, 0);
+			}), "wait 0.02", Run.Do(() =>
+			{
+				Assert.True(pothole.transform.position.y > 15);
+				Assert.True(Vector3.Distance(pothole.transform.position, Player.Instance.StartingLine.transform.position) >= 9.99f);
+				Assert.True(Vector3.Distance(pothole.transform.position, Player.Instance.FinishingLine.transform.position) >= 9.99f);
+			}), Run.Until(() => Player.Level == 2), Run.Do(() =>
 		{
 			Assert.Equal(new[] { GameManager.Instance.MasterScore }, GameManager.Instance.ScoreList);
 			Assert.Equal(0, Player.Score);
@@ -250,7 +265,7 @@ public class RoadTests
 		{
 			Assert.Equal(0, GameManager.Instance.MasterScore);
 			Assert.Equal(1, Player.Multiplier);
-		}), "click PlayButton", Run.Until(() => GameManager.Instance.CurrentScreen == GameManager.Screens.Question), "wait 0.02", Run.Do(() =>
+		}), "click PlayButton", Run.Until(() => GameManager.Instance.CurrentScreen == GameManager.Screens.Question), "wait 0.03", Run.Do(() =>
 		{
 			Assert.Equal(1, Player.Level);
 			Assert.Equal(BackManager.Instance.Level1Speed, BackManager.Instance.ScrollSpeed);
@@ -260,7 +275,7 @@ public class RoadTests
 		Assert.Contains("label \"Geography\"", levels[2]);
 		Assert.DoesNotContain("label \"Road Safety\"", levels[2]);
 		Assert.Contains("label \"Science\"", levels[3]);
-		Assert.Contains("label \"Road Safety\"", Run.After(output, "wait 0.02"));
+		Assert.Contains("label \"Road Safety\"", Run.After(output, "wait 0.03"));
 		int finish = output.IndexOf("===== Finish");
 		Assert.InRange(output.IndexOf("label \"Level Up!\"", finish), finish, output.IndexOf("label \"Get Ready!\"", finish));
 		// Each level's textures, with a transition on reaching levels 2 and 3

@@ -39,6 +39,13 @@ public class RoadTests
 		return pothole;
 	}
 
+	// A pothole keeps 10 units from both lines
+	static void ClearOfTheLines(GameObject pothole)
+	{
+		Assert.True(Vector3.Distance(pothole.transform.position, Player.Instance.StartingLine.transform.position) >= 9.99f);
+		Assert.True(Vector3.Distance(pothole.transform.position, Player.Instance.FinishingLine.transform.position) >= 9.99f);
+	}
+
 	static bool On(GameManager.Screens screen)
 	{
 		return GameManager.Instance.CurrentScreen == screen;
@@ -106,8 +113,7 @@ public class RoadTests
 			// No pothole comes within 10 of either line
 			foreach (GameObject p in GameManager.Instance.PotholeList)
 			{
-				Assert.True(Vector3.Distance(p.transform.position, Player.Instance.StartingLine.transform.position) >= 9.99f);
-				Assert.True(Vector3.Distance(p.transform.position, Player.Instance.FinishingLine.transform.position) >= 9.99f);
+				ClearOfTheLines(p);
 			}
 			return Playing();
 		}), Run.Do(() =>
@@ -249,8 +255,7 @@ public class RoadTests
 			}), "wait 0.02", Run.Do(() =>
 			{
 				Assert.True(pothole.transform.position.y > 15);
-				Assert.True(Vector3.Distance(pothole.transform.position, Player.Instance.StartingLine.transform.position) >= 9.99f);
-				Assert.True(Vector3.Distance(pothole.transform.position, Player.Instance.FinishingLine.transform.position) >= 9.99f);
+				ClearOfTheLines(pothole);
 			}), Run.Until(() => Player.Level == 2), Run.Do(() =>
 		{
 			Assert.Equal(new[] { GameManager.Instance.MasterScore }, GameManager.Instance.ScoreList);

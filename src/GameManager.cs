@@ -139,9 +139,8 @@ public class GameManager : MonoBehaviour
 		
 		for(int i = 0; i < BackManager.Instance.BackgroundObjects.Count; i++)
 		{
-			// Stacks the background pieces upward at a spacing of numberOfTimesToBlink units:
-			// piece 2 goes to y = 20.
-			BackManager.Instance.BackgroundObjects[i].transform.position = new Vector3(0, i*numberOfTimesToBlink, 0);
+			// Stacks the background pieces upward 10 units apart: piece 2 goes to y = 20.
+			BackManager.Instance.BackgroundObjects[i].transform.position = new Vector3(0, i*10, 0);
 		}
 		FirstRun = true;
 		ShowGetReady = false;

@@ -105,7 +105,7 @@ public class Player : MonoBehaviour
 		{
 			// Input within plus or minus 0.1 counts as none; stronger input decays by 10% per
 			// frame until it drops into that band.
-			if(InputFloat > blinkRate || InputFloat < -0.1f)
+			if(InputFloat > 0.1f || InputFloat < -0.1f)
 			{
 				MovePlayer(InputFloat);
 				InputFloat *= 0.9f;

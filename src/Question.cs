@@ -54,13 +54,11 @@ public class Question : MonoBehaviour
          return;
 
         float distance = BackManager.Instance.ScrollSpeed * Time.deltaTime;
-		// This local shadows the z field; it holds the new vertical position, while the z field is
-		// still used for depth below.
-		float z = transform.position.y - distance; 
+		float y = transform.position.y - distance; 
 
         // x comes from the fields, set from the placed position at Start and then by
         // SetRandomPosition.
-        transform.position = new Vector3(x, z, this.z);
+        transform.position = new Vector3(x, y, z);
 
         // Respawns only while the level has more than 20 units of distance left, so no new
         // question appears right at the end.

@@ -16,7 +16,7 @@ public class InputManager : MonoBehaviour
 	public static event TouchUpEventHandler TouchUpEvent;
 	
 	public delegate void TouchStayEventHandler(GameObject gObject, Vector3 point);
-	public static event TouchUpEventHandler TouchStayEvent;
+	public static event TouchStayEventHandler TouchStayEvent;
 	
 	public delegate void TouchUpdateEventHandler(GameObject gObject, Vector3 point);
 	public static event TouchUpdateEventHandler TouchUpdateEvent;

@@ -125,7 +125,7 @@ public class Screen_Feedback: GenericScreen
 
             // Centres the frame on a 1280-wide layout, e.g. a 1000-wide frame gives an offset of
             // 140.
-            float xoffset = (640 * 2 - QuestionFrame.width) / 2f;
+            float xoffset = (Loader.DesignWidth - QuestionFrame.width) / 2f;
             GUIContent QuestionButtonContent = new GUIContent(label, "Question");
             if (GUI.Button(new Rect(xoffset, 140, QuestionFrame.width, QuestionFrame.height * 3), QuestionButtonContent, QuestionStyle))
             {

@@ -115,8 +115,8 @@ public class Screen_GamePlay: GenericScreen
 		if (LevelProgress!=null&&Player.InPlay)
 		{
 			float x = (Loader.DesignWidth - LevelProgress.width)/2f;
-			// 768 is the design height used here directly; the bar sits 40 above the bottom edge.
-			float y = ((768-LevelProgress.height)-40);
+			// The bar sits 40 above the bottom edge.
+			float y = ((Loader.DesignHeight-LevelProgress.height)-40);
 			float xMarker = x;
 			float yMarker = y;
 			
@@ -132,7 +132,7 @@ public class Screen_GamePlay: GenericScreen
 		else if (LevelProgress!=null&&!Player.InPlay)
 		{
 			float x = (Loader.DesignWidth - LevelProgress.width)/2f;
-			float y = ((768-LevelProgress.height)-40);
+			float y = ((Loader.DesignHeight-LevelProgress.height)-40);
 			float xMarker = x;
 			float yMarker = y;
 			yMarker = y - (LevelMarker.height/4f);

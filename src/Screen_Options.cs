@@ -87,7 +87,7 @@ public class Screen_Options : GenericScreen
 
 
 		// Music 
-		float x = (1280 - SliderWidth) / 2;
+		float x = (Loader.DesignWidth - SliderWidth) / 2;
 	
 		GUI.Label (new Rect (x + 40, 170f, 200f, 20f), d.MusicTitle, MicroTextStyle);
 		musicSlider = GUI.HorizontalSlider(new Rect(x, 220, SliderWidth, SliderHeight), musicSlider, 0f, 1f, SlideStyle, ThumbStyle);

@@ -75,7 +75,7 @@ public class Screen_Pause : GenericScreen
 		MenuTextStyle.normal.background = MenuButton;
 		// Buttons are centred on a 1280 wide layout from the MenuButton texture width, so
 		// MenuButton must be assigned or this throws.
-		float x 		= (1280f - MenuButton.width) / 2f;
+		float x 		= (Loader.DesignWidth - MenuButton.width) / 2f;
 		
 		// Button 1
 		GUIContent content1 = new GUIContent(d.AudioTitleText, "Button 1");

@@ -112,7 +112,7 @@ public class Screen_Question : GenericScreen
 		        qstyle.fontSize = 70;
 		    }
 
-		    float x = (1280f - QuestionFrame.width) / 2f;
+		    float x = (Loader.DesignWidth - QuestionFrame.width) / 2f;
 
 			GUIContent content = new GUIContent(text, "Question");
 			GUI.Label (new Rect (x, 140, QuestionFrame.width, QuestionFrame.height), content, qstyle);
@@ -120,7 +120,7 @@ public class Screen_Question : GenericScreen
 
 		if (AnswerFrame != null) 
 		{
-			float x = (1280f - AnswerFrame.width) / 2f;
+			float x = (Loader.DesignWidth - AnswerFrame.width) / 2f;
 
 			// Answers must hold at least three entries or indexing throws; the index and text are
 			// both passed on selection.

@@ -71,11 +71,11 @@ public class Screen_Win : GenericScreen
 		
 		// Title
 		Vector2 title = WinTitleTextStyle.CalcSize (new GUIContent (d.Title));
-		GUI.Label (new Rect ((1280f - title.x) / 2f, TitleOffset, title.x, title.y), d.Title, WinTitleTextStyle);
+		GUI.Label (new Rect ((Loader.DesignWidth - title.x) / 2f, TitleOffset, title.x, title.y), d.Title, WinTitleTextStyle);
 
 		// Info
 		Vector2 info = WinInfoTextStyle.CalcSize (new GUIContent (d.Info));
-		GUI.Label (new Rect ((1280f - info.x) / 2f, InfoOffset, info.x, info.y), d.Info, WinInfoTextStyle);
+		GUI.Label (new Rect ((Loader.DesignWidth - info.x) / 2f, InfoOffset, info.x, info.y), d.Info, WinInfoTextStyle);
 
 
 		// Score
@@ -87,11 +87,11 @@ public class Screen_Win : GenericScreen
 		score = d.Score + ": " + points;
 
 		Vector2 sc = WinScoreTextStlye.CalcSize (new GUIContent (score));
-		GUI.Label (new Rect ((1280f - sc.x) / 2f, ScoreOffset, sc.x, sc.y), score, WinScoreTextStlye);
+		GUI.Label (new Rect ((Loader.DesignWidth - sc.x) / 2f, ScoreOffset, sc.x, sc.y), score, WinScoreTextStlye);
 
 
 		// Try again
-		float x = (1280f - WinButton.width) / 2f;
+		float x = (Loader.DesignWidth - WinButton.width) / 2f;
 		GUIContent content1 = new GUIContent(d.ReplayButton, "Button 1");
 		if (GUI.Button (new Rect (x, Button1Offset, WinButton.width, WinButton.height), content1, WinButtonTextStlye)) 
 		{

@@ -396,26 +396,22 @@ public class Player : MonoBehaviour
 		if(amtToRot < -2)
         {
             GameObject leftarrow = GameObject.FindWithTag("leftarrow");
-            Texture2D texture = new Texture2D(10, 10);
-            texture = Resources.Load("turnrightON", typeof(Texture2D)) as Texture2D;
+            Texture2D texture = Resources.Load("turnrightON", typeof(Texture2D)) as Texture2D;
             leftarrow.renderer.material.mainTexture = texture;
         }
         if(amtToRot > 2)
         {
             GameObject rightarrow = GameObject.FindWithTag("rightarrow");
-            Texture2D texture = new Texture2D(10, 10);
-            texture = Resources.Load("turnleftON", typeof(Texture2D)) as Texture2D;
+            Texture2D texture = Resources.Load("turnleftON", typeof(Texture2D)) as Texture2D;
             rightarrow.renderer.material.mainTexture = texture;
         }
         if(amtToRot <= 2 && amtToRot >= -2)
         {
             GameObject rightarrow = GameObject.FindWithTag("rightarrow");
-            Texture2D texture = new Texture2D(10, 10);
-            texture = Resources.Load("turnleft", typeof(Texture2D)) as Texture2D;
+            Texture2D texture = Resources.Load("turnleft", typeof(Texture2D)) as Texture2D;
             rightarrow.renderer.material.mainTexture = texture;
             GameObject leftarrow = GameObject.FindWithTag("leftarrow");
-            Texture2D texture2 = new Texture2D(10, 10);
-            texture2 = Resources.Load("turnright", typeof(Texture2D)) as Texture2D;
+            Texture2D texture2 = Resources.Load("turnright", typeof(Texture2D)) as Texture2D;
             leftarrow.renderer.material.mainTexture = texture2;
         }
 		if(myTransform.position.x <= -7.5f)

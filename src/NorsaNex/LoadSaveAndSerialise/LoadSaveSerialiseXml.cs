@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -13,8 +12,7 @@ namespace NorsaNex.LoadSaveAndSerialise
     {
         public static string SerializeToString<T>(T o)
         {
-            Type type = typeof(T);
-            XmlSerializer xmlSerializer = new XmlSerializer(type);
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
             StringBuilder sb = new StringBuilder();
             // The XmlWriter is never flushed or disposed here, so the builder may not hold all the
             // output when read.
@@ -24,18 +22,15 @@ namespace NorsaNex.LoadSaveAndSerialise
 
         public static T DeserializeFromString<T>(string serializedData)
         {
-            Type type = typeof(T);
-            XmlSerializer xmlSerializer = new XmlSerializer(type);
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
             // Throws on malformed XML or when the root does not match T.
-            T t = (T)xmlSerializer.Deserialize(XmlReader.Create(new StringReader(serializedData)));
-            return t;
+            return (T)xmlSerializer.Deserialize(XmlReader.Create(new StringReader(serializedData)));
         }
 
         public static T LoadFileViaPath<T>(string name)
         {
 
-            Type type = typeof(T);
-            XmlSerializer xmlSerializer = new XmlSerializer(type);
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
             T t;
             // The using block closes the file even when deserialising throws.
             using (XmlReader reader = XmlReader.Create(name))
@@ -49,8 +44,7 @@ namespace NorsaNex.LoadSaveAndSerialise
 
         public static void SaveFileViaPath<T>(T o, string name)
         {
-            Type type = typeof(T);
-            XmlSerializer xmlSerializer = new XmlSerializer(type);
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
             XmlWriterSettings settings = new XmlWriterSettings();
             // Newlines in values are written as entities so they survive a reload unchanged.
             settings.NewLineHandling = NewLineHandling.Entitize;

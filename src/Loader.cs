@@ -298,9 +298,7 @@ public class Loader : MonoBehaviour
 	public string Get_File_Path(string fileName)
 	{
 		string language = this.StringLanguage[this.CurrentLanguage];
-		string filePath = string.Empty;
-
-        filePath = "file:///" + Application.streamingAssetsPath;
+		string filePath = "file:///" + Application.streamingAssetsPath;
 		filePath = Path.Combine(filePath, language);
 		filePath = Path.Combine(filePath, fileName);
 		
